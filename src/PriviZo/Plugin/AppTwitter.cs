@@ -1,0 +1,11 @@
+/*
+ * Declares AppTwitter as a static class with no members, which cannot be instantiated.
+ */
+using PriviZo.Framework;
+
+namespace PriviZo.Plugin
+{
+    public static class AppTwitter
+    {
+    }
+}
