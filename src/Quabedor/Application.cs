@@ -131,9 +131,10 @@ namespace Quabedor
 			
 			
 			// Device-system messages go through the external message manager before they reach
-			// Message and ShowForm subscribers.
+			// Message and ShowForm subscribers; log messages go to the event log.
 			this.DeviceSystem.MessageDelegate = _messageHandler;
 			this.DeviceSystem.ShowFormDelegate = _showFormHandler;
+			this.DeviceSystem.LogMessageDelegate = _logMessageHandler;
 			this.DeviceSystem.DevicesWorkingDirectory = this.Settings.DevicesWorkingDirectory;
             this.DeviceSystem.Initialize();
 

@@ -4,7 +4,6 @@ using System.Xml;
 using Quabedor;
 using Quabedor.Shared;
 using Quabedor.Shared.Progress;
-using Quabedor.Shared.ThreadManager;
 using Quabedor.DeviceInfoCollector;
 using Quabedor.DeviceSystem;
 
@@ -396,9 +395,9 @@ namespace Quabedor
 			{
 				for(int i = 0; i < elements.Length; i++)
 				{
-					if(elements[i] is IList)
+					if(elements[i] is Quabedor.Shared.IList)
 					{
-						List list = new List((IList)elements[i]);
+						List list = new List((Quabedor.Shared.IList)elements[i]);
 						collection.Add(list);
 					}
 				}

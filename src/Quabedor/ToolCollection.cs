@@ -19,7 +19,7 @@ namespace Quabedor
 		/// Merges several collections, re-keying every tool by its Id. The same tool instance
 		/// appearing in two collections makes Add throw.
 		/// </summary>
-		public static ToolCollection Combine(ToolCollection[] toolCollections)
+		public static ToolCollection Combine(params ToolCollection[] toolCollections)
 		{
 			ToolCollection tc = new ToolCollection();
 			foreach (ToolCollection collection in toolCollections)

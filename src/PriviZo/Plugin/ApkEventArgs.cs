@@ -5,7 +5,6 @@
  * apart.
  */
 using System;
-using PriviZo.Framework;
 
 namespace PriviZo.Plugin
 {

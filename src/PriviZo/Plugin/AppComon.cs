@@ -1,7 +1,4 @@
 using PriviZo.Plugin;
-using PriviZo.Utility;
-using PriviZo.Misc;
-using PriviZo.Framework;
 
 namespace PriviZo.Plugin
 {

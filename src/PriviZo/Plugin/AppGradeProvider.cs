@@ -4,7 +4,6 @@
  * fixes its ApplicationInfo at construction.
  */
 using System;
-using PriviZo.Framework;
 
 namespace PriviZo.Plugin
 {

@@ -4,8 +4,6 @@
  * the entity also has a CacheHour count. The previous set's path and details stay on hand
  * alongside the latest set, whose completion flag may still be false.
  */
-using ndUtility.UtilityMethod;
-using GetResponse;
 using System.Security.Cryptography;
 using System.Timers;
 using System.Xml.Serialization;

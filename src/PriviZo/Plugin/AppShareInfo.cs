@@ -6,11 +6,8 @@
 using System;
 using System.Data.Odbc;
 
-using GDIControlLib.Controls;
 
-using NdFramework.Framework.ModuleLex;
 
-using System.Data.SqlServerCe;
 using System.Drawing;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 /*
  * Declares AppTwitter as a static class with no members, which cannot be instantiated.
  */
-using PriviZo.Framework;
 
 namespace PriviZo.Plugin
 {

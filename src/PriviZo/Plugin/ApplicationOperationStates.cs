@@ -1,8 +1,6 @@
 /*
  * Operation states for an app. NONE is 0, the enum default.
  */
-using PriviZo.Portable.ADBCommon;
-using PriviZo.Serialization.AndroidDevice;
 
 namespace PriviZo.Plugin
 {

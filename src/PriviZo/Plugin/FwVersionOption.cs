@@ -3,8 +3,6 @@
  * Android = 40000 covers all versions, 41000 is 1.x and 41150 is 1.5, while Oms = 50000 covers all
  * OMS versions.
  */
-using PriviZo.Portable.ADBCommon;
-using PriviZo.Serialization.AndroidDevice;
 using System.ComponentModel;
 
 namespace PriviZo.Plugin

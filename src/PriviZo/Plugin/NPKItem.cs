@@ -3,7 +3,6 @@
  * map of upload data.
  */
 using System.Collections.Generic;
-using ndUtility.UtilityMethod;
 
 namespace PriviZo.Plugin
 {

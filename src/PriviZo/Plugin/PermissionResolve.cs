@@ -1,7 +1,3 @@
-using PriviZo.Portable;
-using PriviZo.Serialization.AndroidDevice;
-using PriviZo.Utility;
-using PriviZo.Framework;
 
 namespace PriviZo.Plugin
 {

@@ -1,7 +1,6 @@
 /*
  * Declares RandomColor as a static class with no members, which cannot be instantiated.
  */
-using PriviZo.Framework;
 
 namespace PriviZo.Plugin
 {

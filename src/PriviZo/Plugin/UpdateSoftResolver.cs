@@ -1,11 +1,3 @@
-using Plugin;
-using PriviZo.Portable;
-using PriviZo.Portable.Helpers;
-using PriviZo.Portable.ADBCommon;
-using PriviZo.Portable.FWError;
-using PriviZo.Serialization.AndroidDevice;
-using PriviZo.Misc;
-using PriviZo.Framework;
 
 namespace PriviZo.Plugin
 {
