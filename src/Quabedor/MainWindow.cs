@@ -93,6 +93,8 @@ namespace Quabedor
 				AddTreeNode(node);
 			}
 			_tree.ExpandAll();
+			if(_tree.Nodes.Count > 0)
+				_tree.SelectedNode = _tree.Nodes[0];
 		}
 
 		private void AddTreeNode(DeviceNodeBase node)
