@@ -93,7 +93,8 @@ namespace AddPrinterWizard
 
 		/// <summary>
 		/// Raises OnAddDevice for the printer of that model at that address. An empty address or
-		/// no model is refused with a message and nothing is raised.
+		/// no model is refused with a message and nothing is raised; a failure to add the printer
+		/// is thrown.
 		/// </summary>
 		public bool AddPrinter(IDeviceInfo deviceInfo, string address)
 		{
@@ -121,9 +122,16 @@ namespace AddPrinterWizard
 		private void add_Click(object sender, EventArgs e)
 		{
 			ModelItem item = (ModelItem)_models.SelectedItem;
-			if(AddPrinter(item == null ? null : item.Info, _address.Text))
+			try
 			{
-				Close();
+				if(AddPrinter(item == null ? null : item.Info, _address.Text))
+				{
+					Close();
+				}
+			}
+			catch(Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, Text);
 			}
 		}
 

@@ -65,7 +65,7 @@ namespace Quabedor.FWWizard
 		}
 
 		/// <summary>
-		/// Raises OnAddDevice for the device to run the chosen firmware.
+		/// Raises OnAddDevice for the device to run the chosen firmware; a failure is thrown.
 		/// </summary>
 		public void ChangeFirmware(IDeviceInfo newDeviceInfo)
 		{
@@ -80,8 +80,15 @@ namespace Quabedor.FWWizard
 			FirmwareItem item = (FirmwareItem)_firmwares.SelectedItem;
 			if(item != null)
 			{
-				ChangeFirmware(item.Info);
-				Close();
+				try
+				{
+					ChangeFirmware(item.Info);
+					Close();
+				}
+				catch(Exception ex)
+				{
+					MessageBox.Show(this, ex.Message, Text);
+				}
 			}
 		}
 

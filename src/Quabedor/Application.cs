@@ -78,7 +78,7 @@ namespace Quabedor
 		
 		private SupportedDeviceCollection _supportedDevices = null;
 		
-		private Settings _settings = new Settings("a");
+		private Settings _settings = new Settings("settings.xml");
 		private ToolCollection _tools = new ToolCollection();
 
 		private ExternalEventsManager	_externalEvents = new ExternalEventsManager();
@@ -212,17 +212,19 @@ namespace Quabedor
 		/// </summary>
 		internal void InvokeMessage(System.Object sender, MessageEventArgs e)
 		{
-			if (_message != null)
+			MessageHandler message = _message;
+			if (message != null)
 			{
-				_message(sender, e);
+				message(sender, e);
 			}
 		}
 
 		internal void InvokeShowForm(System.Object sender, ShowFormEventArgs e)
 		{
-			if (_showForm != null)
+			ShowFormHandler showForm = _showForm;
+			if (showForm != null)
 			{
-				_showForm(sender, e);
+				showForm(sender, e);
 			}
 		}
 

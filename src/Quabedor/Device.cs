@@ -79,16 +79,15 @@ namespace Quabedor
 		}
 
 		/// <summary>
-		/// Asks the static data-path handler for a path and id; e stays null when no handler is
-		/// attached, so e.DataPath then throws.
+		/// Asks the static data-path handler for a path and id; with no handler attached both
+		/// stay empty.
 		/// </summary>
 		public static Device CreateDevice(IDeviceInfo deviceInfo, IConnectionInfo connectionInfo)
 		{
-			DeviceDataRequestEventArgs e = null;
+			DeviceDataRequestEventArgs e = new DeviceDataRequestEventArgs();
 
 			if(OnDeviceDataPathRequest != null)
 			{
-				e = new DeviceDataRequestEventArgs();
 				OnDeviceDataPathRequest(null, e);
 			}
 			

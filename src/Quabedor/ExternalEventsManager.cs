@@ -93,8 +93,7 @@ namespace Quabedor
 							// See if there is any mismatch between the family version of the device that has already been added.
 							// And the new device that is about to be added.
 							Device device = Application.Instance.DeviceSystem.GetDeviceFromSignature(e.Signature);
-							// The exception is caught by the surrounding catch, so an unknown
-							// signature simply ends the handler.
+							// The exception is passed on to the wizard that raised the event.
 							if(device == null)
 								throw new ApplicationException("Device could not be found");
 							// Same alias means the stored settings still fit, so only the
@@ -128,10 +127,10 @@ namespace Quabedor
 							}
 						}
 					}
-					catch(Exception){}
+					catch(Exception){ throw; }
 				}
 			}
-			catch{}
+			catch{ throw; }
 		}
 
 		/// <summary>
@@ -169,13 +168,14 @@ namespace Quabedor
 						if(node is DeviceSystem.DeviceNode)
 						{
 							DeviceSystem.DeviceNode dn = (DeviceSystem.DeviceNode)node;
+							// Passing the old working directory and Id keeps the device's stored
+							// data and node key unchanged across the firmware swap. The device is
+							// created before the old entry goes, so a failure leaves it managed.
+							Device newDevice = Device.CreateDevice(e.NewDeviceInfo, e.ConnectionInfo, dn.Device.WorkingDirectory, dn.Device.Id);
 							// The entry is removed before the add because the new device reuses
 							// the old Id as its key; adding first would collide with the existing
 							// key.
 							Application.Instance.DeviceSystem.ManagedDevices.Remove(e.NodeId);
-							// Passing the old working directory and Id keeps the device's stored
-							// data and node key unchanged across the firmware swap.
-							Device newDevice = Device.CreateDevice(e.NewDeviceInfo, e.ConnectionInfo, dn.Device.WorkingDirectory, dn.Device.Id);
 							Application.Instance.DeviceSystem.ManagedDevices.Add(newDevice.Id, newDevice);
 							Device oldDevice = dn.Device;
 							// The node points at the new device before the old one is disposed, so
@@ -185,10 +185,10 @@ namespace Quabedor
 							newDevice.Refresh();
 						}
 					}
-					catch{}
+					catch{ throw; }
 				}
 			}
-			catch{}
+			catch{ throw; }
 		}
 
 		/// <summary>

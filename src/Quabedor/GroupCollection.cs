@@ -146,9 +146,8 @@ namespace Quabedor
         }
 
         /// <summary>
-        /// Malformed XML throws from LoadXml. Any failure while adding groups is swallowed, so a
-        /// duplicate Id stops the load part-way and the groups already added stay in the
-        /// collection.
+        /// Malformed XML throws from LoadXml. A failure while adding groups, such as a duplicate
+        /// Id or a missing attribute, is passed on to the caller.
         /// </summary>
         public void Deserialize(string data)
         {
@@ -164,7 +163,7 @@ namespace Quabedor
                     Group group = Group.Deserialize(gnodes[i].OuterXml);
                     this.Add(group.Id, group);
                 }
-            } catch(Exception) {}
+            } catch(Exception) { throw; }
         }
     }
 }

@@ -27,6 +27,7 @@ namespace Quabedor
 		/// <param name="settingsFile">The name of the settings file.</param>
 		public Settings(string settingsFile)
 		{
+			_settingsFile = settingsFile;
 			// This is the roaming per-user folder, for example %APPDATA%\PrintSet, with devices in
 			// %APPDATA%\PrintSet\Devices.
 			_applicationDataDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "PrintSet");
@@ -105,7 +106,7 @@ namespace Quabedor
 		/// </summary>
 		public void SaveSettings()
 		{
-			SaveSettings(Path.Combine(_applicationDataDirectory,SETTINGSFILE));
+			SaveSettings(Path.Combine(_applicationDataDirectory,_settingsFile));
 		}
 		#endregion
 
@@ -149,7 +150,7 @@ namespace Quabedor
 		/// </summary>
 		public void LoadSettings()
 		{
-			LoadSettings(Path.Combine(_applicationDataDirectory,SETTINGSFILE));
+			LoadSettings(Path.Combine(_applicationDataDirectory,_settingsFile));
 		}
 		#endregion
 		
@@ -173,6 +174,7 @@ namespace Quabedor
 		#region Miscellanous
 		private string _devicesWorkingDirectory = "";
 		private string _applicationDataDirectory = "";
+		private string _settingsFile = "";
 
 		/// <summary>
 		/// English starts at 1, so default(Languages), which is 0, is not a named value; the field

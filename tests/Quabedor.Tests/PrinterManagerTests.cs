@@ -138,6 +138,11 @@ namespace Quabedor.Tests
 			Assert.Same(node, group.Nodes[node.Id]);
 			Assert.Null(Root.Nodes[node.Id]);
 			Assert.Contains(node.Id, File.ReadAllText(Path.Combine(Application.Instance.Settings.DevicesWorkingDirectory, "devices.xml")));
+
+			DeviceGroupNode shelf = AddGroup(group, "Shelf");
+			Assert.False(Devices.EvaluateMove(group, group));
+			Assert.False(Devices.EvaluateMove(group, shelf));
+			Assert.True(Devices.EvaluateMove(shelf, Root));
 		}
 
 		[Fact]
@@ -190,6 +195,15 @@ namespace Quabedor.Tests
 			Assert.Equal(old.WorkingDirectory, node.Device.WorkingDirectory);
 			Assert.Equal("line-1.test", node.Device.Signature);
 			Assert.Same(node.Device, Devices.GetDeviceFromSignature("line-1.test"));
+
+			File.WriteAllText(Path.Combine(node.Device.WorkingDirectory, "printer.xml"), "");
+			Device current = node.Device;
+			using(Quabedor.FWWizard.MainForm wizard = new Quabedor.FWWizard.MainForm((IFWWizard)current.InnerDevice, node.Id))
+			{
+				Assert.ThrowsAny<Exception>(() => wizard.ChangeFirmware(wizard.Firmwares[0]));
+			}
+			Assert.Same(current, node.Device);
+			Assert.Same(current, Devices.GetDeviceFromSignature("line-1.test"));
 
 			DeviceNode single = AddPrinter("LP-600 Script", "line-2.test");
 			using(Quabedor.FWWizard.MainForm wizard = new Quabedor.FWWizard.MainForm((IFWWizard)single.Device.InnerDevice, single.Id))

@@ -368,14 +368,15 @@ namespace Quabedor.DeviceSystem
 		public void Save()
 		{
 			string path = System.IO.Path.Combine( _devicesWorkingDirectory, "devices.xml");
-			// The old file is deleted before serializing. If Serialize or Save throws, no
-			// devices.xml is left and the next Initialize starts an empty tree.
-			if( File.Exists( path))
-				File.Delete( path);
-
+			// The tree is written to a temporary file first; the old file is replaced only once
+			// Serialize and Save have succeeded, so a failure keeps the saved tree.
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml( Serialize());
-			doc.Save( path);
+			doc.Save( path + ".tmp");
+
+			if( File.Exists( path))
+				File.Delete( path);
+			File.Move( path + ".tmp", path);
 		}
 
 		public bool EvaluateMove(DeviceNodeBase source, DeviceNodeBase target)
@@ -533,8 +534,8 @@ namespace Quabedor.DeviceSystem
 			foreach( string file in files)
 			{
 				string data = "";
-				string ff = "";
-				string type = "";
+				string ff = null;
+				string type = null;
 				string id="";
 				XmlTextReader reader = null;
 				try
@@ -861,6 +862,7 @@ namespace Quabedor.DeviceSystem
 					}
 					_groups = null;
 					_movingNodes = null;
+					Device.OnDeviceDataPathRequest -= new Device.DeviceDataRequestHandler(Device_OnDeviceDataPathRequest);
 					_messageDelegate = null;
 					_showFormDelegate = null;
 					_logMessageDelegate = null;

@@ -156,6 +156,12 @@ namespace Quabedor.DeviceSystem
 
 		internal override bool EvaluateMove(DeviceNodeBase node)
 		{
+			// A group may not be dropped onto itself or into a group under it.
+			for(DeviceNodeBase up = this; up != null; up = up.Parent)
+			{
+				if(up == node)
+					return false;
+			}
 			return true;
 		}
 
