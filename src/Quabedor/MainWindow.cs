@@ -171,11 +171,6 @@ namespace Quabedor
 			TreeNode target = _tree.GetNodeAt(_tree.PointToClient(new Point(e.X, e.Y)));
 			if(source == null || target == null || !(target.Tag is DeviceGroupNode))
 				return null;
-			for(TreeNode up = target; up != null; up = up.Parent)
-			{
-				if(up == source)
-					return null;
-			}
 			if(!Application.Instance.DeviceSystem.EvaluateMove((DeviceNodeBase)source.Tag, (DeviceNodeBase)target.Tag))
 				return null;
 			return (DeviceGroupNode)target.Tag;
