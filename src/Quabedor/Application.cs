@@ -78,7 +78,7 @@ namespace Quabedor
 		
 		private SupportedDeviceCollection _supportedDevices = null;
 		
-		private Settings _settings = new Settings("settings.xml");
+		private Settings _settings = new Settings(Settings.SETTINGSFILE);
 		private ToolCollection _tools = new ToolCollection();
 
 		private ExternalEventsManager	_externalEvents = new ExternalEventsManager();

@@ -8,7 +8,7 @@ namespace Quabedor
 	/// </summary>
 	public class Settings
 	{
-		private const string SETTINGSFILE = "settings.xml";
+		internal const string SETTINGSFILE = "settings.xml";
 
 		/// <summary>
 		/// Creates a directory with the name gievn as an argument under the DevicesWorkingDirectory
