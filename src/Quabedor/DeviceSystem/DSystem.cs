@@ -59,7 +59,7 @@ namespace Quabedor.DeviceSystem
 			_groups = new GroupCollection();
 			Device.DeviceRefreshDelegate = new Device.DeviceRefreshHandler( InvokeOnDeviceRefresh);
 			Device.OnDeviceDataPathRequest += new Device.DeviceDataRequestHandler(Device_OnDeviceDataPathRequest);
-			DeviceNodeBase.BeforeNodeMove = new BeforeNodeMoveHandler(InvokeOnBeforeNodeRemove);
+			DeviceNodeBase.BeforeNodeMove = new BeforeNodeMoveHandler(InvokeOnBeforeNodeMove);
 			DeviceNodeBase.NodeMoved = new NodeMovedHandler( InvokeOnNodeMoved);
 			Device.ProgressAddTaskDelegate = new ProgressProviderEventHandler( InvokeAddTask);
 			Device.ProgressKillTaskDelegate = new ProgressProviderEventHandler( InvokeKillTask);
@@ -803,13 +803,13 @@ namespace Quabedor.DeviceSystem
 		/// through are treated as a move rather than a delete and a create. Hashlist.Add with an id
 		/// already present is not guarded here.
 		/// </summary>
-		private void InvokeOnBeforeNodeRemove(object sender, BeforeNodeMoveEventArgs e)
+		private void InvokeOnBeforeNodeMove(object sender, BeforeNodeMoveEventArgs e)
 		{
 			_movingNodes.Add(e.Node.Id, e.Node);
 		}
 
 		/// <summary>
-		/// Ends the move begun in InvokeOnBeforeNodeRemove. It always saves, even during
+		/// Ends the move begun in InvokeOnBeforeNodeMove. It always saves, even during
 		/// Initialize, unlike the other invokers.
 		/// </summary>
 		private void InvokeOnNodeMoved(object sender, NodeMovedEventArgs e)
