@@ -452,10 +452,9 @@ namespace Quabedor.DeviceSystem
 
 		public string Serialize()
 		{
-			string filePath = System.IO.Path.Combine( _devicesWorkingDirectory, "devices.xml");
 			XmlDocument doc = new XmlDocument();
-			XmlElement networkSystem = doc.CreateElement("DeviceSystem");
-			doc.AppendChild( networkSystem);
+			XmlElement deviceSystem = doc.CreateElement("DeviceSystem");
+			doc.AppendChild( deviceSystem);
 			
 			// Assumes a root exists at index 0. Serialize before Initialize would fail.
 			DeviceRootNode rootNode = (DeviceRootNode)_nodes[0];
@@ -464,17 +463,17 @@ namespace Quabedor.DeviceSystem
 			rootDoc.LoadXml( data);
 			// Output layout: DeviceSystem contains RootGroup (the tree), then Devices, then
 			// Groups. Deserialize accepts these three children in any order.
-			networkSystem.AppendChild( doc.ImportNode( rootDoc["RootGroup"], true));
+			deviceSystem.AppendChild( doc.ImportNode( rootDoc["RootGroup"], true));
 
 			XmlDocument deviceDoc = new XmlDocument();
 			data = _managedDevices.Serialize();
 			deviceDoc.LoadXml( data);
-			networkSystem.AppendChild( doc.ImportNode( deviceDoc["Devices"], true));
+			deviceSystem.AppendChild( doc.ImportNode( deviceDoc["Devices"], true));
 
 			XmlDocument groupsDoc = new XmlDocument();
 			data = _groups.Serialize();
 			groupsDoc.LoadXml( data);
-			networkSystem.AppendChild( doc.ImportNode( groupsDoc["Groups"], true));
+			deviceSystem.AppendChild( doc.ImportNode( groupsDoc["Groups"], true));
 
 			return doc.OuterXml;
 		}
@@ -534,7 +533,7 @@ namespace Quabedor.DeviceSystem
 			foreach( string file in files)
 			{
 				string data = "";
-				string ff = null;
+				string fileFormat = null;
 				string type = null;
 				string id="";
 				XmlTextReader reader = null;
@@ -555,7 +554,7 @@ namespace Quabedor.DeviceSystem
 					{
 						if(reader.AttributeCount >0)
 						{
-							ff = reader.GetAttribute("FileFormat");
+							fileFormat = reader.GetAttribute("FileFormat");
 							type = reader.GetAttribute("Type");
 							id = reader.GetAttribute("ID");
 						}
@@ -567,7 +566,7 @@ namespace Quabedor.DeviceSystem
 
 					// FileFormat and Type must be present. ID is optional, but if given it must
 					// not match the signature of any managed device.
-					if( ff == null || type == null)
+					if( fileFormat == null || type == null)
 					{
 						throw new ApplicationException("Invalid data tags. The file cannot be imported");
 					}
@@ -650,7 +649,7 @@ namespace Quabedor.DeviceSystem
 				DeviceNode node = (DeviceNode)e.Node;
 				node.SetDevice( _managedDevices[ node.Id]);
 				ToolCollection col = new ToolCollection();
-				DeviceRemovalTool t = new DeviceRemovalTool("RemoveDevice", "Remove", "Removes device", new DeviceRemovalTool.DeviceRemovalHandler(RemoveDevice), (DeviceNode)e.Node);
+				DeviceRemovalTool t = new DeviceRemovalTool("RemoveDevice", "Remove", "Removes device", new DeviceRemovalTool.DeviceRemovalHandler(RemoveDevice), node);
 				col.Add( t.Id, t);
 				node.SetTools( col);
 			}
