@@ -124,8 +124,6 @@ namespace Quabedor
 
 				string assemblyName = device.Attributes["Assembly"].Value;
 
-				AppDomain domain = AppDomain.CurrentDomain;
-
 				string typeName = device.Attributes["Type"].Value;
 				string model = device.Attributes["Model"].Value;
 
@@ -592,7 +590,7 @@ namespace Quabedor
 		}
 		#endregion
 		
-		#region Progress Notificaitons
+		#region Progress Notifications
 		
 		private void progressProvider_AddTask(object sender, ProgressProviderEventArgs e)
 		{
