@@ -100,9 +100,9 @@ namespace Quabedor
 			_showFormHandler = new ShowFormHandler(_externalMessages.ProcessShowForm);
             _logMessageHandler = new LogMessageHandler(_externalMessages.ProcessLogMessage);
 
-			Tool t1 = new AddPrinterWizardTool();
+			Tool addPrinterWizardTool = new AddPrinterWizardTool();
 			
-			this.Tools.Add(t1.Id, t1);
+			this.Tools.Add(addPrinterWizardTool.Id, addPrinterWizardTool);
 
             _progressManager = ProgressManager.GetInstance();
         }
