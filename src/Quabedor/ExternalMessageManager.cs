@@ -28,8 +28,8 @@ namespace Quabedor
 				//Ensure that the event source exists
 				if (!System.Diagnostics.EventLog.SourceExists("PrintSet"))
 					System.Diagnostics.EventLog.CreateEventSource("PrintSet","Application");
-				using(System.Diagnostics.EventLog evenLog = new System.Diagnostics.EventLog())
-					evenLog.Source = "PrintSet";
+				using(System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog())
+					eventLog.Source = "PrintSet";
 			}
 			catch (NullReferenceException){}
 			catch (System.Security.SecurityException){}
@@ -44,8 +44,8 @@ namespace Quabedor
 				//Ensure that the event source exists
 				if (!System.Diagnostics.EventLog.SourceExists("PrintSet"))
 					System.Diagnostics.EventLog.CreateEventSource("PrintSet","Application");
-				using(System.Diagnostics.EventLog evenLog = new System.Diagnostics.EventLog())
-					evenLog.Source = "PrintSet";
+				using(System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog())
+					eventLog.Source = "PrintSet";
 			}
 			catch (NullReferenceException){}
 			catch (System.Security.SecurityException){}
@@ -64,11 +64,11 @@ namespace Quabedor
 				//Write the message to the event log
 				if (!System.Diagnostics.EventLog.SourceExists("PrintSet"))
 					System.Diagnostics.EventLog.CreateEventSource("PrintSet","Application");
-				using(System.Diagnostics.EventLog evenLog = new System.Diagnostics.EventLog())
+				using(System.Diagnostics.EventLog eventLog = new System.Diagnostics.EventLog())
 				{
-					evenLog.Source = "PrintSet";
+					eventLog.Source = "PrintSet";
 					// Entries are always written as Information, whatever the message content.
-					evenLog.WriteEntry(e.Message, System.Diagnostics.EventLogEntryType.Information);
+					eventLog.WriteEntry(e.Message, System.Diagnostics.EventLogEntryType.Information);
 				}
 			}
 			catch (NullReferenceException){}
