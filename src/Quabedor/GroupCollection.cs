@@ -134,9 +134,9 @@ namespace Quabedor
 		
             foreach(Group g in this)
             {
-                XmlDocument doc2 = new XmlDocument();
-                doc2.LoadXml(g.Serialize());
-                XmlElement gnode = doc2["Group"];
+                XmlDocument groupDoc = new XmlDocument();
+                groupDoc.LoadXml(g.Serialize());
+                XmlElement gnode = groupDoc["Group"];
                 XmlElement groupNode = (XmlElement)doc.ImportNode(gnode, true);
                 el.AppendChild(groupNode);
             }

@@ -117,10 +117,9 @@ namespace Quabedor.DeviceSystem
 		public override void Relocate(DeviceNodeCollection nodes)
 		{
 			// fire the event
-			BeforeNodeMoveEventArgs ev = new BeforeNodeMoveEventArgs(this);
 			// Subscribers see the node while it is still in its old group; the move only happens
 			// after this returns.
-			BeforeNodeMove(this, ev);
+			BeforeNodeMove(this, new BeforeNodeMoveEventArgs(this));
 
 			// remove ourself from our parent
 			this.ParentNode.Nodes.Remove(this);
@@ -129,8 +128,7 @@ namespace Quabedor.DeviceSystem
 			// tell ourselves our new parent
 			this.ParentNode = (DeviceGroupNode)nodes.Parent;
 			// fire the event
-			NodeMovedEventArgs ev2 = new NodeMovedEventArgs(this);
-			NodeMoved(this, ev2);
+			NodeMoved(this, new NodeMovedEventArgs(this));
 		}
 
 		internal override string GetObjectData()
