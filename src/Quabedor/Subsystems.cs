@@ -165,8 +165,7 @@ namespace Quabedor
 		}
 
         /// <summary>
-        /// Enumerates the Hashlist itself, so the items may be key/value entries rather than
-        /// Subsystem objects; callers must not cast them straight to Subsystem.
+        /// Enumerates the Hashlist directly, which yields the stored Subsystem objects.
         /// </summary>
         public IEnumerator GetEnumerator()
         {
