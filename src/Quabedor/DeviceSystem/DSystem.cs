@@ -435,7 +435,7 @@ namespace Quabedor.DeviceSystem
 						throw;
 					}
 				}
-				InvokeOnDevicesSystemLoaded( this, new DeviceSystemLoadedEventArgs( GetAllNodes()));
+				InvokeOnDeviceSystemLoaded( this, new DeviceSystemLoadedEventArgs( GetAllNodes()));
 			}
 			catch(Exception )
 			{
@@ -790,7 +790,7 @@ namespace Quabedor.DeviceSystem
 			}
 		}
 
-		private void InvokeOnDevicesSystemLoaded(object sender, DeviceSystemLoadedEventArgs e)
+		private void InvokeOnDeviceSystemLoaded(object sender, DeviceSystemLoadedEventArgs e)
 		{
 			if( _deviceSystemLoadedDelegate != null)
 				_deviceSystemLoadedDelegate(sender, e);
