@@ -10,7 +10,7 @@ namespace Quabedor
 		/// <summary>
 		/// Switches are read from the application configuration by name and are off by default.
 		/// </summary>
-		public static System.Diagnostics.BooleanSwitch devicesSystemDebugSwitch =
+		public static System.Diagnostics.BooleanSwitch deviceSystemDebugSwitch =
 			new System.Diagnostics.BooleanSwitch("deviceSystemDebugSwitch","");
 		public static System.Diagnostics.BooleanSwitch applicationDebugSwitch =
 			new System.Diagnostics.BooleanSwitch("applicationDebugSwitch","");

@@ -439,7 +439,7 @@ namespace Quabedor
 			Tool resetTool = new Quabedor.Tools.ResetDeviceNameTool("resetTool", "Reset name", "Resets name of device", this);
 			this.Tools.Add(resetTool.Id, resetTool);
 
-			if(DebugSwitches.devicesSystemDebugSwitch.Enabled)
+			if(DebugSwitches.deviceSystemDebugSwitch.Enabled)
 			{
 				Quabedor.Tools.FakeRefreshTool fakeRefreshTool = new Quabedor.Tools.FakeRefreshTool("Refresh2", "Faked refresh", "Fakes a refresh", new Quabedor.Tools.FakeRefreshTool.DeviceFakeRefreshHandler(FakeRefresh));
 				this.Tools.Add(fakeRefreshTool.Id, fakeRefreshTool);
